@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using Ninject;
+using EADWebProject.Models;
+
+namespace EADWebProject.Models
+{
+
+    public class AdminRepositry : IAdmin
+    {
+        public bool checkAdmin(string name, string password)
+        {
+            mydbEntities1 db = new mydbEntities1();
+            try
+            {
+                var admin = db.Admins.FirstOrDefault(x => x.email.Equals(name));
+                if (admin != null && admin.password.Equals(password))
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            finally
+            {
+                if (db != null)
+                {
+                    ((IDisposable)db).Dispose();
+                }
+            }
+        }
+
+        public bool saveUser(Admin cus)
+        {
+            using (mydbEntities1 dbobj = new mydbEntities1())
+            {
+                try
+                {
+                    dbobj.Admins.Add(cus);
+                    dbobj.SaveChanges();
+                    return true;
+                }
+                catch
+                {
+                    return false;
+                }
+            }
+        }
+
+        public bool checkUserName(string username)
+        {
+            mydbEntities1 db = new mydbEntities1();
+            try
+            {
+                var user = db.users.First(x => x.email.Equals(username));
+                if (user != null)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch
+            {
+                return false;
+            }
+            finally
+            {
+                if (db != null)
+                {
+                    ((IDisposable)db).Dispose();
+                }
+            }
+        }
+
+        public bool saveItem(Ad p)
+        {
+            using (mydbEntities1 dbobj = new mydbEntities1())
+            {
+                try
+                {
+                    dbobj.Ads.Add(p);
+                    dbobj.SaveChanges();
+                    return true;
+                }
+                catch
+                {
+                    return false;
+                }
+            }
+        }
+
+        public List<Ad> getTittles(string category)
+        {
+            mydbEntities1 dbobj = new mydbEntities1();
+            try
+            {
+                return dbobj.Ads.Where(c => c.category.Equals(category)).ToList();
+            }
+            finally
+            {
+                if (dbobj != null)
+                {
+                    ((IDisposable)dbobj).Dispose();
+                }
+            }
+        }
+
+        public Ad getDetails(int id)
+        {
+            mydbEntities1 db = new mydbEntities1();
+            try
+            {
+                Ad obj = db.Ads.First(x => x.Id.Equals(id));
+                return obj;
+            }
+            finally
+            {
+                if (db != null)
+                {
+                    ((IDisposable)db).Dispose();
+                }
+            }
+        }
+
+        public List<Ad> index()
+        {
+            using (mydbEntities1 db = new mydbEntities1())
+            {
+                return db.Ads.ToList();
+            }
+
+        }
+
+        public List<Contact> disp()
+        {
+            using (mydbEntities1 db = new mydbEntities1())
+            {
+                return db.Contacts.ToList();
+            }
+        }
+
+        public bool editProduct(Ad p)
+        {
+            try
+            {
+                using (mydbEntities1 dbobj = new mydbEntities1())
+                {
+                    Ad Product = dbobj.Ads.Where(x => x.Id == p.Id).Single();
+                    Product.title = p.title;
+                    Product.category = p.category;
+                    Product.subtype = p.subtype;
+                    Product.price_ = p.price_;
+                    Product.description = p.description;
+                    Product.userid = p.userid;
+                    dbobj.SaveChanges();
+                    return true;
+                }
+
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public bool deleteProduct(int id)
+        {
+            using (mydbEntities1 dbobj = new mydbEntities1())
+            {
+                Ad p = dbobj.Ads.Find(id);
+                if (p != null)
+                {
+                    dbobj.Ads.Remove(p);
+                    dbobj.SaveChanges();
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+        }
+    }
+}
