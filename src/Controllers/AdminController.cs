@@ -69,7 +69,7 @@ namespace EADWebProject.Controllers
                         if (files != null)
                         {
                             filename = System.IO.Path.GetFileName(files.FileName);
-                            files.SaveAs(Server.MapPath("~\\Files\\" + filename));
+                            files.SaveAs(Server.MapPath("~/Files/" + filename));
                         }
 
                         if (i == 0)

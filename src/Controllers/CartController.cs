@@ -7,8 +7,7 @@ using System.Web.Mvc;
 namespace EADWebProject.Controllers
 {
     /// <summary>
-    /// The static count is reset to zero by every controller construction, so Id values only number
-    /// lines added since the last construction and can repeat across shoppers.
+    /// The static count numbers the cart lines across requests, so each line gets its own Id.
     /// </summary>
     public class CartController : Controller
     {
@@ -17,7 +16,6 @@ namespace EADWebProject.Controllers
 
         public CartController(ICart i)
         {
-            count = 0;
             obj = i;
         }
         [HttpPost]
