@@ -69,6 +69,8 @@ namespace EADWebProject.Controllers
                         if (files != null)
                         {
                             filename = System.IO.Path.GetFileName(files.FileName);
+                            if (System.IO.File.Exists(Server.MapPath("~/Files/" + filename)))
+                                filename = Guid.NewGuid().ToString("N") + "_" + filename;
                             files.SaveAs(Server.MapPath("~/Files/" + filename));
                         }
 
@@ -92,6 +94,7 @@ namespace EADWebProject.Controllers
                     var user = (from x in mydb.users
                                 where x.Id == userid
                                 select x).SingleOrDefault();
+                    mydb.Dispose();
                     if (user != null)
                     {
                         e.userid = user.Id;
@@ -125,6 +128,7 @@ namespace EADWebProject.Controllers
         }
 
         //method for EditProduct
+        [HttpPost]
         public ActionResult editProduct()
         {
             if (Session["email"] != null)
@@ -284,16 +288,24 @@ namespace EADWebProject.Controllers
 
         }
 
-        //method to check whether an email is already registered
+        //method to check whether an email is already registered by a user or an admin
         public JsonResult CheckUserName()
         {
             mydbEntities1 mydb = new mydbEntities1();
             List<user> l = mydb.users.ToList();
             List<Admin> l2 = mydb.Admins.ToList();
+            mydb.Dispose();
             string email = Request["email"];
             foreach (user u in l)
             {
                 if (u.email.Equals(email) || u.email.Equals(email))
+                {
+                    return Json(true, JsonRequestBehavior.AllowGet);
+                }
+            }
+            foreach (Admin a in l2)
+            {
+                if (a.email.Equals(email))
                 {
                     return Json(true, JsonRequestBehavior.AllowGet);
                 }

@@ -31,7 +31,7 @@ namespace EADWebProject.Controllers
                 return new HttpStatusCodeResult(HttpStatusCode.BadRequest);
             }
             Temp t = new Temp();
-            t.Id = count;
+            t.Id = System.Threading.Interlocked.Increment(ref count) - 1;
             t.Tittle = tittle;
             t.Quantity = Quantity;
             // The cart list is created on the first add of the visit; later adds append to the
@@ -48,7 +48,6 @@ namespace EADWebProject.Controllers
                 temp.Add(t);
                 Session["data"] = temp;
             }
-            count = count + 1;
             return View(Session["data"]);
         }
         public ActionResult Checkout()

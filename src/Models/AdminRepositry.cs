@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using Ninject;
 using EADWebProject.Models;
 
@@ -16,7 +17,7 @@ namespace EADWebProject.Models
             try
             {
                 var admin = db.Admins.FirstOrDefault(x => x.email.Equals(name));
-                if (admin != null && admin.password.Equals(password))
+                if (admin != null && Crypto.VerifyHashedPassword(admin.password, password))
                 {
                     return true;
                 }
@@ -40,6 +41,7 @@ namespace EADWebProject.Models
             {
                 try
                 {
+                    cus.password = Crypto.HashPassword(cus.password);
                     dbobj.Admins.Add(cus);
                     dbobj.SaveChanges();
                     return true;
@@ -159,6 +161,7 @@ namespace EADWebProject.Models
                     Product.price_ = p.price_;
                     Product.description = p.description;
                     Product.userid = p.userid;
+                    Product.file = p.file;
                     dbobj.SaveChanges();
                     return true;
                 }

@@ -22,9 +22,9 @@ namespace EADWebProject.Tests
         public void AdminPagesRedirectToTheLoginWithoutASession()
         {
             Browser browser = new Browser();
-            foreach (string page in new[] { "Admin/Additem", "Admin/Deleteitem", "Admin/Edititem", "Admin/dispQuery", "Admin/Menu", "Admin/Update?id=1", "Admin/editProduct" })
+            foreach (string page in new[] { "Admin/Additem", "Admin/Deleteitem", "Admin/Edititem", "Admin/dispQuery", "Admin/Menu", "Admin/Update?id=1" })
                 Assert.Equal("/", Browser.Location(browser.Get(page)));
-            foreach (string action in new[] { "Admin/saveItem", "Admin/getTittles", "Admin/deleteProduct" })
+            foreach (string action in new[] { "Admin/saveItem", "Admin/getTittles", "Admin/deleteProduct", "Admin/editProduct" })
                 Assert.Equal("/", Browser.Location(browser.Post(action, "id", "1")));
         }
 
@@ -35,6 +35,8 @@ namespace EADWebProject.Tests
             string email = Browser.Unique() + "@admin.test";
             Assert.Contains("action=\"/Admin/saveUser\"", browser.Page("Admin/Signup"));
             Assert.Equal("/Admin/Additem", Browser.Location(browser.Post("Admin/saveUser", "name", "Ann", "email", email, "password", "secret")));
+            using (mydbEntities1 db = new mydbEntities1())
+                Assert.NotEqual("secret", db.Admins.Single(a => a.email == email).password);
             Assert.Equal("/", Browser.Location(browser.Get("Admin/Additem")));
             Assert.Equal("/", Browser.Location(browser.Post("Admin/checkAdmin", "name", email, "password", "wrong")));
             Assert.Equal("/", Browser.Location(browser.Post("Admin/checkAdmin", "name", email, "password", "")));
@@ -44,11 +46,14 @@ namespace EADWebProject.Tests
         }
 
         [Fact]
-        public void CheckUserNameAnswersWhetherAUserHasTheEmail()
+        public void CheckUserNameAnswersWhetherAUserOrAnAdminHasTheEmail()
         {
             user u = Browser.NewUser();
             Browser browser = new Browser();
+            string admin = Browser.Unique() + "@admin.test";
+            browser.Post("Admin/saveUser", "name", "Ann", "email", admin, "password", "secret");
             Assert.Equal("true", browser.Page("Admin/CheckUserName?email=" + Uri.EscapeDataString(u.email)));
+            Assert.Equal("true", browser.Page("Admin/CheckUserName?email=" + Uri.EscapeDataString(admin)));
             Assert.Equal("false", browser.Page("Admin/CheckUserName?email=nobody" + u.email));
         }
 
@@ -85,13 +90,16 @@ namespace EADWebProject.Tests
             Assert.Equal(HttpStatusCode.OK, browser.Post("Admin/saveItem", Item(tag + "a", tag, u.Id, tag + "1.txt")).StatusCode);
             browser.Post("Admin/saveItem", Item(tag + "b", tag, 0, tag + "2.txt", tag + "3.txt"));
             browser.Post("Admin/saveItem", Item("", tag, u.Id, tag + "4.txt"));
+            browser.Post("Admin/saveItem", Item(tag + "c", tag, u.Id, tag + "1.txt"));
 
             Ad[] ads = new ProductRepositry().getProductDetailsByCat(tag).OrderBy(a => a.title).ToArray();
-            Assert.Equal(new[] { tag + "a", tag + "b" }, ads.Select(a => a.title));
+            Assert.Equal(new[] { tag + "a", tag + "b", tag + "c" }, ads.Select(a => a.title));
             Assert.Equal(u.Id, ads[0].userid);
             Assert.Null(ads[1].userid);
             Assert.Equal(tag + "2.txt;" + tag + "3.txt", ads[1].file);
             Assert.Equal("content of " + tag + "3.txt", browser.Page("Files/" + tag + "3.txt"));
+            Assert.NotEqual(ads[0].file, ads[2].file);
+            Assert.Equal("content of " + tag + "1.txt", browser.Page("Files/" + ads[2].file));
         }
 
         [Fact]
@@ -123,6 +131,8 @@ namespace EADWebProject.Tests
             Assert.Contains("value=\"" + ad.title + "\"", browser.Page("Admin/Update?id=" + ad.Id));
             string[] fields = { "Id", ad.Id.ToString(), "title", ad.title + "2", "category", "edited", "price", "99",
                 "subtype", "s", "description", "d", "userid", u.Id.ToString(), "file", "f.txt" };
+            Assert.Equal(HttpStatusCode.NotFound, browser.Get("Admin/editProduct?Id=" + ad.Id + "&title=x&category=c&price=1&subtype=s&description=d&userid=" + u.Id + "&file=f").StatusCode);
+            Assert.Equal(ad.title, new ProductRepositry().getProductData(ad.Id).Single().title);
             Assert.Equal("/Admin/Additem", Browser.Location(browser.Post("Admin/editProduct", fields)));
             Ad saved = new ProductRepositry().getProductData(ad.Id).Single();
             Assert.Equal(ad.title + "2", saved.title);
