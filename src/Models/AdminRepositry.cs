@@ -30,7 +30,7 @@ namespace EADWebProject.Models
             {
                 if (db != null)
                 {
-                    ((IDisposable)db).Dispose();
+                    db.Dispose();
                 }
             }
         }
@@ -76,7 +76,7 @@ namespace EADWebProject.Models
             {
                 if (db != null)
                 {
-                    ((IDisposable)db).Dispose();
+                    db.Dispose();
                 }
             }
         }
@@ -109,7 +109,7 @@ namespace EADWebProject.Models
             {
                 if (dbobj != null)
                 {
-                    ((IDisposable)dbobj).Dispose();
+                    dbobj.Dispose();
                 }
             }
         }
@@ -126,7 +126,7 @@ namespace EADWebProject.Models
             {
                 if (db != null)
                 {
-                    ((IDisposable)db).Dispose();
+                    db.Dispose();
                 }
             }
         }

@@ -28,7 +28,7 @@ namespace EADWebProject.Models
             {
                 if (db != null)
                 {
-                    ((IDisposable)db).Dispose();
+                    db.Dispose();
                 }
             }
 
@@ -66,7 +66,7 @@ namespace EADWebProject.Models
             {
                 if (db != null)
                 {
-                    ((IDisposable)db).Dispose();
+                    db.Dispose();
                 }
             }
         }
@@ -120,7 +120,7 @@ namespace EADWebProject.Models
             {
                 if (db != null)
                 {
-                    ((IDisposable)db).Dispose();
+                    db.Dispose();
                 }
             }
         }
@@ -137,7 +137,7 @@ namespace EADWebProject.Models
             {
                 if (db != null)
                 {
-                    ((IDisposable)db).Dispose();
+                    db.Dispose();
                 }
             }
         }

@@ -19,7 +19,7 @@ namespace EADWebProject.Models
             {
                 if (dbobj != null)
                 {
-                    ((IDisposable)dbobj).Dispose();
+                    dbobj.Dispose();
                 }
             }
         }
@@ -36,7 +36,7 @@ namespace EADWebProject.Models
             {
                 if (dbobj != null)
                 {
-                    ((IDisposable)dbobj).Dispose();
+                    dbobj.Dispose();
                 }
             }
         }
@@ -53,7 +53,7 @@ namespace EADWebProject.Models
             {
                 if (dbobj != null)
                 {
-                    ((IDisposable)dbobj).Dispose();
+                    dbobj.Dispose();
                 }
             }
         }
@@ -70,7 +70,7 @@ namespace EADWebProject.Models
             {
                 if (dbobj != null)
                 {
-                    ((IDisposable)dbobj).Dispose();
+                    dbobj.Dispose();
                 }
             }
         }
