@@ -52,7 +52,6 @@ namespace EADWebProject.Controllers
                 string title = Request["tittle"], category = Request["cat"], subtype = Request["sub"], description = Request["des"];
                 int userid = int.Parse(Request["id"]);
                 int price = int.Parse(Request["price"]);
-                String image = Request["image"];
 
 
                 if (title.Length > 0 && subtype.Length > 0 && price > 0
@@ -298,7 +297,7 @@ namespace EADWebProject.Controllers
             string email = Request["email"];
             foreach (user u in l)
             {
-                if (u.email.Equals(email) || u.email.Equals(email))
+                if (u.email.Equals(email))
                 {
                     return Json(true, JsonRequestBehavior.AllowGet);
                 }

@@ -119,8 +119,7 @@ namespace EADWebProject.Models
             mydbEntities1 db = new mydbEntities1();
             try
             {
-                Ad obj = db.Ads.First(x => x.Id.Equals(id));
-                return obj;
+                return db.Ads.First(x => x.Id.Equals(id));
             }
             finally
             {

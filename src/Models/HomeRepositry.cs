@@ -130,8 +130,7 @@ namespace EADWebProject.Models
             mydbEntities1 db = new mydbEntities1();
             try
             {
-                Ad obj=db.Ads.FirstOrDefault(x => x.title.Equals(ti));
-                return obj;
+                return db.Ads.FirstOrDefault(x => x.title.Equals(ti));
             }
             finally
             {

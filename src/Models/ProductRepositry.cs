@@ -12,8 +12,7 @@ namespace EADWebProject.Models
             mydbEntities1 dbobj = new mydbEntities1();
             try
             {
-                var data = dbobj.Ads.Where(c => c.Id == id).ToList();
-                return data;
+                return dbobj.Ads.Where(c => c.Id == id).ToList();
             }
             finally
             {
@@ -29,8 +28,7 @@ namespace EADWebProject.Models
             mydbEntities1 dbobj = new mydbEntities1();
             try
             {
-                List<Ad> list = dbobj.Ads.Where(c => c.price_ >= start && c.price_ <= end).ToList();
-                return list;
+                return dbobj.Ads.Where(c => c.price_ >= start && c.price_ <= end).ToList();
             }
             finally
             {
@@ -46,8 +44,7 @@ namespace EADWebProject.Models
             mydbEntities1 dbobj = new mydbEntities1();
             try
             {
-                List<Ad> list = dbobj.Ads.Where(c => c.category.Equals(cat)).ToList();
-                return list;
+                return dbobj.Ads.Where(c => c.category.Equals(cat)).ToList();
             }
             finally
             {
@@ -63,8 +60,7 @@ namespace EADWebProject.Models
             mydbEntities1 dbobj = new mydbEntities1();
             try
             {
-                var data = dbobj.Ads.Where(c => c.title.Equals(tittle)).ToList();
-                return data;
+                return dbobj.Ads.Where(c => c.title.Equals(tittle)).ToList();
             }
             finally
             {

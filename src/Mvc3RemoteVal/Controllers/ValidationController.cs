@@ -30,7 +30,7 @@ namespace Mvc3RemoteVal.Controllers
                 string tmpUsername = Username + i.ToString();
                 if (!_repository.checkUserName(tmpUsername))
                 {
-                    suggestedUsername = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} is not available. Try {1}.", Username, tmpUsername); ;
+                    suggestedUsername = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} is not available. Try {1}.", Username, tmpUsername);
                     break;
                 }
             }
