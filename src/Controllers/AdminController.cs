@@ -63,14 +63,14 @@ namespace EADWebProject.Controllers
                     {
 
 
-                        HttpPostedFileBase files = Request.Files[i];
+                        HttpPostedFileBase file = Request.Files[i];
                         string filename = string.Empty;
-                        if (files != null)
+                        if (file != null)
                         {
-                            filename = System.IO.Path.GetFileName(files.FileName);
+                            filename = System.IO.Path.GetFileName(file.FileName);
                             if (System.IO.File.Exists(Server.MapPath("~/Files/" + filename)))
                                 filename = Guid.NewGuid().ToString("N") + "_" + filename;
-                            files.SaveAs(Server.MapPath("~/Files/" + filename));
+                            file.SaveAs(Server.MapPath("~/Files/" + filename));
                         }
 
                         if (i == 0)
@@ -291,18 +291,18 @@ namespace EADWebProject.Controllers
         public JsonResult CheckUserName()
         {
             mydbEntities1 mydb = new mydbEntities1();
-            List<user> l = mydb.users.ToList();
-            List<Admin> l2 = mydb.Admins.ToList();
+            List<user> users = mydb.users.ToList();
+            List<Admin> admins = mydb.Admins.ToList();
             mydb.Dispose();
             string email = Request["email"];
-            foreach (user u in l)
+            foreach (user u in users)
             {
                 if (u.email.Equals(email))
                 {
                     return Json(true, JsonRequestBehavior.AllowGet);
                 }
             }
-            foreach (Admin a in l2)
+            foreach (Admin a in admins)
             {
                 if (a.email.Equals(email))
                 {

@@ -35,14 +35,14 @@ namespace EADWebProject.Models
             }
         }
 
-        public bool saveUser(Admin cus)
+        public bool saveUser(Admin admin)
         {
             using (mydbEntities1 dbobj = new mydbEntities1())
             {
                 try
                 {
-                    cus.password = Crypto.HashPassword(cus.password);
-                    dbobj.Admins.Add(cus);
+                    admin.password = Crypto.HashPassword(admin.password);
+                    dbobj.Admins.Add(admin);
                     dbobj.SaveChanges();
                     return true;
                 }
@@ -153,14 +153,14 @@ namespace EADWebProject.Models
             {
                 using (mydbEntities1 dbobj = new mydbEntities1())
                 {
-                    Ad Product = dbobj.Ads.Where(x => x.Id == p.Id).Single();
-                    Product.title = p.title;
-                    Product.category = p.category;
-                    Product.subtype = p.subtype;
-                    Product.price_ = p.price_;
-                    Product.description = p.description;
-                    Product.userid = p.userid;
-                    Product.file = p.file;
+                    Ad ad = dbobj.Ads.Where(x => x.Id == p.Id).Single();
+                    ad.title = p.title;
+                    ad.category = p.category;
+                    ad.subtype = p.subtype;
+                    ad.price_ = p.price_;
+                    ad.description = p.description;
+                    ad.userid = p.userid;
+                    ad.file = p.file;
                     dbobj.SaveChanges();
                     return true;
                 }

@@ -10,13 +10,13 @@ namespace EADWebProject.Models
             Product p;
             // Lines with no title, no catalogue product, or a quantity that is not a positive
             // integer are skipped, not priced.
-            using (shoppingCartEntities4 d = new shoppingCartEntities4()) 
+            using (shoppingCartEntities4 db = new shoppingCartEntities4()) 
             {
                 List<Temp> priced = new List<Temp>();
                 foreach(var temp in list){
                     if (temp == null || temp.Tittle == null)
                         continue;
-                    p = d.Products.Find(temp.Tittle);
+                    p = db.Products.Find(temp.Tittle);
                     int quantity;
                     if (p == null || !int.TryParse(temp.Quantity, out quantity) || quantity <= 0)
                         continue;

@@ -49,10 +49,10 @@ namespace EADWebProject.Models
             mydbEntities1 db = new mydbEntities1();
             try
             {
-                var id = db.users.Where(x => x.email.Equals(uid)).SingleOrDefault();
-                if (id != null)
+                var user = db.users.Where(x => x.email.Equals(uid)).SingleOrDefault();
+                if (user != null)
                 {
-                    con.userid = id.Id;
+                    con.userid = user.Id;
                 }
                 else
                 {
@@ -125,12 +125,12 @@ namespace EADWebProject.Models
             }
         }
 
-        public Ad getDetails(string ti)
+        public Ad getDetails(string title)
         {
             mydbEntities1 db = new mydbEntities1();
             try
             {
-                return db.Ads.FirstOrDefault(x => x.title.Equals(ti));
+                return db.Ads.FirstOrDefault(x => x.title.Equals(title));
             }
             finally
             {
@@ -141,12 +141,12 @@ namespace EADWebProject.Models
             }
         }
 
-        public void saveData(List<Ad> t)
+        public void saveData(List<Ad> list)
         {
             using (mydbEntities1 dbobj = new mydbEntities1())
             {
 
-                foreach (Ad p in t)
+                foreach (Ad p in list)
                 {
                     var obj = new Ad();
                     obj.title = p.title;

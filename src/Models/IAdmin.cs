@@ -12,7 +12,7 @@ namespace EADWebProject.Models
         bool deleteProduct(int id);
         List<Ad> index();
         Ad getDetails(int id);
-        bool saveUser(Admin cus);
+        bool saveUser(Admin admin);
         List<Contact> disp();
     }
 }
